@@ -1,0 +1,17 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class GameFinish : MonoBehaviour
+{
+    public virtual void  OnGUI()
+    {
+        GUI.Label(new Rect(Screen.width / 2 - 50, 30, 200, 25), "Aww snap. You won!");
+
+        //create a new game
+        if (GUI.Button(new Rect(Screen.width / 2 - 25, 70, 80, 25), "Play Again!"))
+        {
+            Application.LoadLevel("level1");
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class PlatformCamera : MonoBehaviour
+{
+    public Transform Hero;
+    public Transform Skeleton;
+    public Transform Skeleton2;
+    public AudioClip dieSound;
+
+    public virtual void  Update()
+    {
+
+        float x = Hero.position.x;
+        transform.position = transform.position
+            = new Vector3(x, transform.position.y, transform.position.z);
+
+        float y = Hero.position.y + 2;
+        transform.position = transform.position
+            = new Vector3(transform.position.x, y, transform.position.z);
+
+        if (Hero.position.y < -10.0F && Hero.position.y > -100.0F)
+        {
+            Hero.animation.Play("jump");
+            //play the falling animation and the die sound
+            audio.PlayOneShot(dieSound);
+        }
+
+        if (Hero.position.y < -100.0F)
+        {
+            Hero.animation.Play("die");
+        }
+
+        if (Hero.position.y < - 200.0F)
+        {
+            Application.LoadLevel("dead");
+            //game over
+        }
+
+        //cutscene animation
+        Skeleton.animation.Play("dance");
+        Skeleton2.animation.Play("attack");
+    }
+
+    public virtual void  OnGUI()
+    {
+    }
+}

@@ -343,6 +343,11 @@ public class CharacterMove : MonoBehaviour
                 Application.LoadLevel(5);
             }
 
+            if (contact.otherCollider.name == "level6Finish")
+            {
+                Application.LoadLevel(6);
+            }
+
             //succesfull dance
             if (contact.otherCollider.name == "skeleton")
             {

@@ -8,6 +8,7 @@ public class PlatformCamera : MonoBehaviour
     public Transform Skeleton;
     public Transform Skeleton2;
     public AudioClip dieSound;
+    bool dieSoundPlayed;
 
     public virtual void  Update()
     {
@@ -23,8 +24,10 @@ public class PlatformCamera : MonoBehaviour
         if (Hero.position.y < -10.0F && Hero.position.y > -100.0F)
         {
             Hero.animation.Play("jump");
-            //play the falling animation and the die sound
-            audio.PlayOneShot(dieSound);
+            //play the falling animation and the die sound, once
+            if (!dieSoundPlayed)
+                audio.PlayOneShot(dieSound);
+            dieSoundPlayed = true;
         }
 
         if (Hero.position.y < -100.0F)

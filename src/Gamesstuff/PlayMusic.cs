@@ -13,7 +13,7 @@ public class PlayMusic : MonoBehaviour
         while (true)
         {
             AudioSource.PlayClipAtPoint(MyAudio, transform.position);
-            yield return new WaitForSeconds(1);
+            yield return new WaitForSeconds(Mathf.Max(1, MyAudio.length));
         }
     }
 }

@@ -63,6 +63,7 @@ public struct Touch
 public static class Mathf
 {
     public static float Abs(float f) => Math.Abs(f);
+    public static float Max(float a, float b) => Math.Max(a, b);
 }
 
 public enum QueueMode
@@ -239,6 +240,7 @@ public class Rigidbody : Component
 
 public class AudioClip : Object
 {
+    public float length;
 }
 
 public class AudioSource : Component

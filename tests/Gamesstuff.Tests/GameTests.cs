@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 // one class: the stand-in's state is static
@@ -77,6 +78,7 @@ public class GameTests
         Assert.Contains(" jump force", falling);
         Assert.Contains("camera (-1.40, -18.00, -10.00)", falling);
         Assert.EndsWith("played die", falling);
+        Assert.EndsWith("played ", Program.Run("wait 1"));
         Assert.Contains(" die force", Program.Run("fall 100"));
         Assert.StartsWith("dead |", Program.Run("fall 100"));
     }
@@ -96,6 +98,18 @@ public class GameTests
         Assert.EndsWith("played music", Program.Start());
         Assert.EndsWith("played ", Program.Run("wait 45"));
         Assert.EndsWith("played music", Program.Run("wait 10"));
+
+        //a clip longer than a second plays again when it ends
+        AudioSource.played.Clear();
+        PlayMusic music = new GameObject("music").AddComponent<PlayMusic>();
+        music.MyAudio = new AudioClip { name = "long", length = 2.5F };
+        music.StartCoroutine(music.Start());
+        Time.time += 2;
+        music.ResumeCoroutines();
+        Assert.Equal(new[] { "long" }, AudioSource.played);
+        Time.time += 1;
+        music.ResumeCoroutines();
+        Assert.Equal(new[] { "long", "long" }, AudioSource.played);
     }
 
     [Fact]

@@ -132,8 +132,7 @@ public class CharacterMove : MonoBehaviour
                 //turn the hero
                 if (moveBackTouchPad.IsFingerDown())
                 {
-                    transform.eulerAngles = transform.eulerAngles
-                        = new Vector3(transform.eulerAngles.x, -90, transform.eulerAngles.z);
+                    transform.eulerAngles = new Vector3(transform.eulerAngles.x, -90, transform.eulerAngles.z);
                 }
 
                 transform.Translate(Vector3.forward * Mathf.Abs(1.25F) * Time.deltaTime * 3.5F);
@@ -172,15 +171,13 @@ public class CharacterMove : MonoBehaviour
 
             if (Input.GetAxis("Horizontal") > 0.02F)
             {
-                transform.eulerAngles = transform.eulerAngles
-                    = new Vector3(transform.eulerAngles.x, -90, transform.eulerAngles.z);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, -90, transform.eulerAngles.z);
 
             }
 
             else if (Input.GetAxis("Horizontal") < -0.02F)
             {
-                transform.eulerAngles = transform.eulerAngles
-                    = new Vector3(transform.eulerAngles.x, 90, transform.eulerAngles.z);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, 90, transform.eulerAngles.z);
 
             }
 
@@ -217,8 +214,7 @@ public class CharacterMove : MonoBehaviour
                 //turn the hero
                 if (moveTouchPad.IsFingerDown())
                 {
-                    transform.eulerAngles = transform.eulerAngles
-                        = new Vector3(transform.eulerAngles.x, 90, transform.eulerAngles.z);
+                    transform.eulerAngles = new Vector3(transform.eulerAngles.x, 90, transform.eulerAngles.z);
 
                 }
 
@@ -258,15 +254,13 @@ public class CharacterMove : MonoBehaviour
 
             if (Input.GetAxis("Horizontal") > 0.02F)
             {
-                transform.eulerAngles = transform.eulerAngles
-                    = new Vector3(transform.eulerAngles.x, -90, transform.eulerAngles.z);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, -90, transform.eulerAngles.z);
 
             }
 
             else if (Input.GetAxis("Horizontal") < -0.02F)
             {
-                transform.eulerAngles = transform.eulerAngles
-                    = new Vector3(transform.eulerAngles.x, 90, transform.eulerAngles.z);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, 90, transform.eulerAngles.z);
 
             }
 

@@ -13,13 +13,9 @@ public class PlatformCamera : MonoBehaviour
     public virtual void  Update()
     {
 
-        float x = Hero.position.x;
-        transform.position = transform.position
-            = new Vector3(x, transform.position.y, transform.position.z);
+        transform.position = new Vector3(Hero.position.x, transform.position.y, transform.position.z);
 
-        float y = Hero.position.y + 2;
-        transform.position = transform.position
-            = new Vector3(transform.position.x, y, transform.position.z);
+        transform.position = new Vector3(transform.position.x, Hero.position.y + 2, transform.position.z);
 
         if (Hero.position.y < -10.0F && Hero.position.y > -100.0F)
         {
